@@ -163,6 +163,7 @@ public class PlayerController : MonoBehaviour
                     rigid.isKinematic = false;
                 }
                 Die();
+                Burn();
             }
         }
     }
