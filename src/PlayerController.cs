@@ -58,7 +58,7 @@ public class PlayerController : MonoBehaviour
         var smokeEmission = smoke.emission;
         smokeEmission.enabled = false;
         tailLight.SetActive(false);
-        spotLight.SetActive(GameManager.Instance.dayNight == DayNightSystem.Day ? false : true);
+        spotLight.SetActive(GameManager.Instance.dayNight != DayNightSystem.Day);
 
         // Picks a random lap direction. Flipping the rotation axis reverses travel, and the yaw is
         // mirrored so the car faces the new way.
